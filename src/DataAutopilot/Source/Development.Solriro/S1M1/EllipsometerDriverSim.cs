@@ -10,7 +10,7 @@ using System.Threading;
 
 namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
 {
-    internal class EllipsometerDriverSim : EllipsometerDriverInterface
+    public class EllipsometerDriverSim : EllipsometerDriverInterface
     {
         public int result = 0;
 		public int simIntensity = 100;
