@@ -117,7 +117,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
         public static extern Int32 EllipsometerTerminate();
 
         [DllImport("newFindFocusFitProgram.dll", EntryPoint = "EllipsometerLMGaussianCalc")]
-        public static extern Int32 EllipsometerLMGaussianCalc(Double[] xdata, Double[] ydata_m, Int32 iPoints, ref Double[] struct_para);
+        public static extern Int32 EllipsometerLMGaussianCalc(Double[] xdata, Double[] ydata_m, Int32 iPoints, [MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] ref Double[] struct_para);
 
         [DllImport("Ellipsometer.dll", EntryPoint = "DataAnalysisGetProfileParamStatus")]
         public static extern Int32 DataAnalysisGetProfileParamStatus(Int32 nType, ref bool bEnable, ref double dValue);

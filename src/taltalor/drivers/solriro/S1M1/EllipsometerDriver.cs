@@ -1011,7 +1011,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                 mResult = 0;
                 using (new LogEntryExit())
                 {
-                    mResult = EllipsometerRefInterface.EllipsometerDataAnalysisCreateSme(nMeasureType, dRotation, dGOF, Encoding.Default.GetBytes(sSpectrumFileName));
+                    mResult = EllipsometerRefInterface.EllipsometerDataAnalysisCreateSme(nMeasureType, dRotation, dGOF, Encoding.Default.GetBytes(sSpectrumFileName + "\0"));
                     if (mResult != (int)ErrorHandlingCodes.NoError)
                         ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerDataAnalysisCreateSme);
                     ThrowHandler(mResult, "SaveSpectrumFile failed");
@@ -1217,7 +1217,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                         }
                     }
 
-                    relMaterialName = "SiO2_native_test";
+                    relMaterialName = Encoding.Default.GetString(mString);
                 }
             }
             catch (Exception clrError)
