@@ -69,7 +69,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1.Tests
         [Fact]
         public void FilmThicknessCalibrationReadsItsConfiguration()
         {
-            var profile = WriteFile("standard-100nm.txt", "Air\nSiO2 100 1.46 0\nSi\n");
+            var profile = WriteFile("standard-{100nm}.txt", "Air\nSiO2 100 1.46 0\nSi\n");
             File.WriteAllText("Configuration.txt", "ECS.SE.SRCalibrationSample.SRStandardSample.nm = 100\n" +
                 "ECS.SE.SRCalibrationSample.SRStandardSample.ProfilePath = " + profile + "\n");
             try

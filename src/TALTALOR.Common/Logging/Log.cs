@@ -16,9 +16,13 @@ namespace TALTALOR.Common.Logging
     /// </summary>
     public static class Log
     {
+        /// <summary>
+        /// Writes the entry; a message given with no arguments is written as it is, braces and all.
+        /// </summary>
         public static void WriteIfEnabled(LogCategory category, string source, string format, params object[] args)
         {
-            Console.Error.WriteLine("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}: {3}", DateTime.Now, category, source, string.Format(format, args));
+            string message = args.Length == 0 ? format : string.Format(format, args);
+            Console.Error.WriteLine("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}: {3}", DateTime.Now, category, source, message);
         }
 
         public static void WriteExceptionCatch(string source, Exception exception)
