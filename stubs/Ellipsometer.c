@@ -654,7 +654,8 @@ EXPORT int OCDLoadLibrary(const char *path)
 
 #define REQUIRE_LIBRARY() REQUIRE_INITIALIZED(); REQUIRE(device.ocdParameters > 0, NO_LIBRARY)
 
-/* Compared with the measurement where there is one. */
+/* Compared with the measurement where there is one. The spectrum is made apart and copied out last:
+   the driver passes one array as both psi and delta. */
 EXPORT int OCDSimulateSpectrum(double azimuthAngle, double *psi, double *delta, double *mse, double *gof)
 {
     double modelPsi[PIXELS], modelDelta[PIXELS];
