@@ -1316,9 +1316,11 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             {
                 var result1 = EllipsometerRefInterface.OCDGetParameterNames(parameterNameBytes);
                 Log.WriteIfEnabled(LogCategory.Info, mSource, string.Format("Status code: {0}. Parameter name bytes retrieved", result1));
+                ThrowHandler(result1, "OCDGetParameterNames failed");
 
                 var result2 = EllipsometerRefInterface.OCDGetParameterValues(ref pMSE, ref pGOF, parameterValuesArray);
                 Log.WriteIfEnabled(LogCategory.Info, mSource, string.Format("Status code: {0}. Parameter values retrieved", result2));
+                ThrowHandler(result2, "OCDGetParameterValues failed");
 
                 for (var i = 0; i < parameterNameString.Count(); i++)
                 {
