@@ -658,15 +658,15 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             {
                 mResult = EllipsometerRefInterface.DataAnalysisSetSampleProfile(nMeasureType, recipeName);
                 if (mResult != (int)ErrorHandlingCodes.NoError)
-                    ExceptionInfo.SendAlarmToHost(13022);
+                    ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.DataAnalysisSetSampleProfile);
                 ThrowHandler(mResult, "RunRecipe failed");
             }
             catch (Exception clrError)
             {
                 Log.WriteIfEnabled(LogCategory.Error, mSource, "RunRecipe Failed---<<<");
                 Log.WriteExceptionCatch(mSource, clrError);
-                ExceptionInfo.SendAlarmToHost(13022);
-                mResult = 13022;
+                ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.DataAnalysisSetSampleProfile);
+                mResult = (int)ErrorHandlingCodes.DataAnalysisSetSampleProfile;
             }
 
             Log.WriteIfEnabled(LogCategory.DetailFunc, mSource, "RunRecipe --->>>");
@@ -1086,7 +1086,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                 {
                     mResult = EllipsometerRefInterface.EllipsometerSetTriggerMode(bMultiTimesMode);
                     if (mResult != (int)ErrorHandlingCodes.NoError)
-                        ExceptionInfo.SendAlarmToHost(11004);
+                        ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
                     ThrowHandler(mResult, "MeasureStandardSample failed");
                 }
             }
@@ -1094,7 +1094,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             {
                 Log.WriteIfEnabled(LogCategory.Error, mSource, "SetTriggerMode Failed---<<<");
                 Log.WriteExceptionCatch(mSource, clrError);
-                ExceptionInfo.SendAlarmToHost(11004);
+                ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
                 throw new DeviceException(clrError.Message, (int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
             }
 
@@ -1244,7 +1244,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                     mResult = EllipsometerRefInterface.OCDLoadLibrary(libraryName);
                     if (mResult != (int)ErrorHandlingCodes.NoError)
                     {
-                        ExceptionInfo.SendAlarmToHost(11004);
+                        ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
                     }
                     ThrowHandler(mResult, "LoadOCLibrary failed");
                 }
@@ -1253,7 +1253,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             {
                 Log.WriteIfEnabled(LogCategory.Error, mSource, "LoadOCLibrary Failed---<<<");
                 Log.WriteExceptionCatch(mSource, clrError);
-                ExceptionInfo.SendAlarmToHost(11004);
+                ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
                 throw new DeviceException(clrError.Message, (int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
             }
 
@@ -1277,7 +1277,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
 
                     if (mResult != (int)ErrorHandlingCodes.NoError)
                     {
-                        ExceptionInfo.SendAlarmToHost(11004);
+                        ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
                     }
                     ThrowHandler(mResult, "OCDSimulateSpectrum failed");
                 }
@@ -1286,7 +1286,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             {
                 Log.WriteIfEnabled(LogCategory.Error, mSource, "OCDSimulateSpectrum Failed---<<<");
                 Log.WriteExceptionCatch(mSource, clrError);
-                ExceptionInfo.SendAlarmToHost(11004);
+                ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
                 throw new DeviceException(clrError.Message, (int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
             }
 
@@ -1344,7 +1344,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             catch (Exception clrError)
             {
                 Log.WriteIfEnabled(LogCategory.Error, mSource, "PerformGetOCDValue Failed---<<<");
-                ExceptionInfo.SendAlarmToHost(11004);
+                ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
                 throw new DeviceException(clrError.Message, (int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
             }
 
