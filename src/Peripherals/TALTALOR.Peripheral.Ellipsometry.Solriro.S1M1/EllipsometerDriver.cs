@@ -818,9 +818,6 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             Log.WriteIfEnabled(LogCategory.DetailFunc, mSource, "GetMeasurementSpectrum --->>>");
             try
             {
-                double[] pdarrPsi = new double[4096];
-                double[] pdarrDelta = new double[4096];
-
                 mResult = 0;
                 using (new LogEntryExit())
                 {
@@ -868,11 +865,9 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
         public string GetSampleThickness()
         {
             string strReturn = string.Empty;
-            double[] iLayerThickness = new double[20];
+            double[] dLayerThickness = new double[20];
             double vMse = 0;
             double vGOF = 0;
-            double[] psi = new double[4096];
-            double[] delta = new double[4096];
 
             int iSampleLayers = 0;
 
@@ -895,20 +890,20 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                     for (int i = 0; i < iSampleLayers; i++)
                     {
                         if (mResult == 0)
-                            mResult = EllipsometerRefInterface.DataAnalysisGetSampleLayerThickness(nMeasureType, iSampleLayers - i - 1, ref iLayerThickness[i], ref vMse, ref vGOF);
+                            mResult = EllipsometerRefInterface.DataAnalysisGetSampleLayerThickness(nMeasureType, iSampleLayers - i - 1, ref dLayerThickness[i], ref vMse, ref vGOF);
                         if (mResult != 0)
                         {
                             Log.WriteIfEnabled(LogCategory.Error, mSource, "DataAnalysisGetSampleLayerThickness Failed,error code:{0}.---<<<", mResult);                            
-                            iLayerThickness[i] = 0;
+                            dLayerThickness[i] = 0;
                         }
                         if (i == 0)
                         {
                             strReturn = vGOF.ToString() + "=" + vMse.ToString() + "=" + iSampleLayers.ToString();
                         }
-                        strReturn = strReturn + "=" + iLayerThickness[i].ToString();
+                        strReturn = strReturn + "=" + dLayerThickness[i].ToString();
                     }
                     Log.WriteIfEnabled(LogCategory.DetailFunc, mSource, "GetSampleThickness,thickness[0]:{0}，GOF{1}，MSE{2}. ---<<<",
-                        iLayerThickness[0].ToString(), vGOF.ToString(), vMse.ToString());
+                        dLayerThickness[0].ToString(), vGOF.ToString(), vMse.ToString());
                     if (mResult != (int)ErrorHandlingCodes.NoError)
                         ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerGetSampleThickness);
                     ThrowHandler(mResult, "GetSampleThickness failed");
@@ -1338,8 +1333,8 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                     parameterValueList.Add(parameterValuesArray[i]);
                 }
 
-                parameterNames = parameterNameList.ToList();
-                parameterValues = parameterValueList.ToList();
+                parameterNames = parameterNameList;
+                parameterValues = parameterValueList;
             }
             catch (Exception clrError)
             {
