@@ -455,20 +455,20 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                 {
                     for (var i = 0; i < 10; i++)
                     {
-                        recipeNames.Add(String.Format("recipeTest{0}.SE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.BBSE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.HBBSE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.UVSE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.SR", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.UVSR", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.SWE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.CDSE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.CDBBSE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.CDHBBSE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.CDUVSE", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.CDSR", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.CDUVSR", i + 0));
-                        recipeNames.Add(String.Format("recipeTest{0}.CDSWE", i + 0));
+                        recipeNames.Add(String.Format("recipeTest{0}.SE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.BBSE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.HBBSE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.UVSE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.SR", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.UVSR", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.SWE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.CDSE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.CDBBSE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.CDHBBSE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.CDUVSE", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.CDSR", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.CDUVSR", i));
+                        recipeNames.Add(String.Format("recipeTest{0}.CDSWE", i));
                     }
                 }
             }
@@ -571,7 +571,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             }
 
             Log.WriteIfEnabled(LogCategory.Detailed, mSource, "GetOptimizeIntensity ---<<<");
-            return float.Parse("1.245");
+            return 1.245f;
         }
 
         public int GetMeasurementSpectrum()
@@ -608,16 +608,16 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                     for (var i = 0; i < nxSize; i++) fxValues[i] = i;
 
                     // 波长
-                    byte[] wave75nm = System.Text.Encoding.UTF8.GetBytes("wavelengrh");
+                    byte[] xNameBytes = Encoding.UTF8.GetBytes("wavelengrh");
 
                     // 曲线名称
-                    byte[] nameList1 = System.Text.Encoding.UTF8.GetBytes("psi;delta;" +
+                    byte[] yNameBytes = Encoding.UTF8.GetBytes("psi;delta;" +
                         "model-psi;" +
                         "model-delta;"
                         );
 
                     // 配置line有三种：1：x line（x都相同，如果配置个数大于1个，多个共用x）；2：先x再y的line，也是y的第一个line；3：line是紧跟着前一个y的line（此时x是自己）
-                    byte[] nameList2 = System.Text.Encoding.UTF8.GetBytes(
+                    byte[] yLineTypeBytes = Encoding.UTF8.GetBytes(
                         "1;" +
                         "1;" +
                         "0;" +
@@ -625,7 +625,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                         );
 
                     // 线和x轴，y轴的配置方式: 1:x在上; 2:y() 在下面
-                    byte[] nameList3 = System.Text.Encoding.UTF8.GetBytes(
+                    byte[] yValueAxisBytes = Encoding.UTF8.GetBytes(
                         "1;" +
                         "2;" +
                         "1;" +
@@ -635,26 +635,26 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
 
                     fixed (byte* ptr = &xName)
                     {
-                        for (var i = 0; i < wave75nm.Length; i++) *(ptr + i) = wave75nm[i];
+                        for (var i = 0; i < xNameBytes.Length; i++) *(ptr + i) = xNameBytes[i];
                     }
 
                     fixed (byte* ptr = &yNames)
                     {
-                        for (var i = 0; i < nameList1.Length; i++) *(ptr + i) = nameList1[i];
+                        for (var i = 0; i < yNameBytes.Length; i++) *(ptr + i) = yNameBytes[i];
                     }
 
                     fixed (byte* ptr = &yLineTypes)
                     {
-                        for (var i = 0; i < nameList2.Length; i++) *(ptr + i) = nameList2[i];
+                        for (var i = 0; i < yLineTypeBytes.Length; i++) *(ptr + i) = yLineTypeBytes[i];
                     }
 
                     fixed (byte* ptr = &yValueAxis)
                     {
-                        for (var i = 0; i < nameList3.Length; i++) *(ptr + i) = nameList3[i];
+                        for (var i = 0; i < yValueAxisBytes.Length; i++) *(ptr + i) = yValueAxisBytes[i];
                     }
 
-                    var randomA = new System.Random();
-                    int diff = randomA.Next(-100, 100);
+                    var random = new Random();
+                    int diff = random.Next(-100, 100);
 
                     // 曲线上点对应的y轴的值
                     for (var i = 0; i < 4 * nxSize; i++)
@@ -995,7 +995,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             {
                 pGOF = new Random().NextDouble();
                 pMSE = new Random().NextDouble() * 100;
-                parameterNames = new List<string> { "AzimuthA", "L0_HT", "L1_TCD", "L1_BCD", "L1_HT" }.ToList();
+                parameterNames = new List<string> { "AzimuthA", "L0_HT", "L1_TCD", "L1_BCD", "L1_HT" };
                 parameterValues = new double[parameterNames.Count].ToList();
                 for (int i = 0; i < parameterValues.Count; i++)
                 {
