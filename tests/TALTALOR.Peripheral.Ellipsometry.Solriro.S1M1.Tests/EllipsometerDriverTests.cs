@@ -246,6 +246,9 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1.Tests
             var library = WriteFile("grating.ocd", "L1_TCD 45.5\nL1_BCD 60\n\nL1_HT 120\n");
             var error = Assert.Throws<DeviceException>(() => mDriver.GetOCDValue(30, "grating.sme", ref mse, ref gof, out _, out _));
             Assert.Equal((int)ErrorHandlingCodes.EllipsometerSetTriggerMode, error.ErrorCode);
+            var log = CaptureLog(() => error = Assert.Throws<DeviceException>(() => mDriver.LoadOCLibrary(Path.Combine(mFolder, "missing.ocd"))));
+            Assert.Equal((int)ErrorHandlingCodes.OCDLoadLibrary, error.ErrorCode);
+            Assert.Contains("Alarm sent to host, code:" + (int)ErrorHandlingCodes.OCDLoadLibrary, log);
             Assert.Equal(0, mDriver.LoadOCLibrary(library));
             Assert.Equal(0, mDriver.OCDSimulateSpectrum(30, ref mse, ref gof));
             Assert.Equal(0, mDriver.GetOCDValue(30, "grating.sme", ref mse, ref gof, out List<string> names, out List<double> values));

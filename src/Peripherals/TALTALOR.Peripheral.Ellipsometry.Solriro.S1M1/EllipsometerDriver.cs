@@ -1239,7 +1239,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                     mResult = EllipsometerRefInterface.OCDLoadLibrary(libraryName);
                     if (mResult != (int)ErrorHandlingCodes.NoError)
                     {
-                        ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
+                        ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.OCDLoadLibrary);
                     }
                     ThrowHandler(mResult, "LoadOCLibrary failed");
                 }
@@ -1248,8 +1248,8 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
             {
                 Log.WriteIfEnabled(LogCategory.Error, mSource, "LoadOCLibrary Failed---<<<");
                 Log.WriteExceptionCatch(mSource, clrError);
-                ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
-                throw new DeviceException(clrError.Message, (int)ErrorHandlingCodes.EllipsometerSetTriggerMode);
+                ExceptionInfo.SendAlarmToHost((int)ErrorHandlingCodes.OCDLoadLibrary);
+                throw new DeviceException(clrError.Message, (int)ErrorHandlingCodes.OCDLoadLibrary);
             }
 
             Log.WriteIfEnabled(LogCategory.DetailFunc, mSource, "LoadOCLibrary OK. ---<<<");

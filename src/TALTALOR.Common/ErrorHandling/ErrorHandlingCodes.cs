@@ -42,6 +42,7 @@ namespace TALTALOR.Common.ErrorHandling
         DataAnalysisGetSampleAmbientMaterial,
         DataAnalysisGetLayerMaterialConstant,
         DataAnalysisGetProfileParamStatus,
-        DataAnalysis_GetProfileReportparam
+        DataAnalysis_GetProfileReportparam,
+        OCDLoadLibrary
     }
 }
