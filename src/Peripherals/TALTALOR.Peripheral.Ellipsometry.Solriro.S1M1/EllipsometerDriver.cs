@@ -1212,7 +1212,7 @@ namespace TALTALOR.Peripheral.Ellipsometry.Solriro.S1M1
                         }
                     }
 
-                    relMaterialName = Encoding.Default.GetString(mString);
+                    relMaterialName = mString == null ? string.Empty : Encoding.Default.GetString(mString);
                 }
             }
             catch (Exception clrError)
